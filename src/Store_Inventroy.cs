@@ -140,6 +140,7 @@ public class Store_Inventroy : MonoBehaviour {
   	{
 			ActionHandler.Update_UI ();
 		    ref_Madikit_Text.text = Get_Madikit().ToString();
+		    ref_Armor_Text.text = Get_Armor().ToString();
 	}
 
 
