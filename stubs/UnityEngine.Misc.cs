@@ -38,6 +38,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
+
+		public static void LogException(Exception exception) { Log(exception.GetType().Name + ": " + exception.Message); }
 	}
 
 	public static class Application

@@ -81,7 +81,7 @@ namespace UnityEngine
 		{
 			MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			try { method?.Invoke(this, null); }
-			catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
 
 		// Awake the first time the object is active in the hierarchy, then OnEnable; OnDisable when it stops.
@@ -191,7 +191,7 @@ namespace UnityEngine
 		{
 			bool more = false;
 			try { more = routine.MoveNext(); }
-			catch (Exception e) { Debug.Log(e); }
+			catch (Exception e) { Debug.LogException(e); }
 			if (!more)
 			{
 				World.coroutines.Remove(this);

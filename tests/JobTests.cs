@@ -1,10 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
-using ChartboostSDK;
 using Heyzap;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,9 +21,7 @@ public abstract class SceneTest
 		World.Reset();
 		PlayerPrefs.DeleteAll();
 		Constants.isDialougeScreen = false;
-		Advertisement.isInitialized = false;
 		HZIncentivizedAd.available = true;
-		Chartboost.rewardedVideos.Clear();
 		Scenes.Register();
 		Do("load MainMenu");
 	}
