@@ -78,7 +78,8 @@ public class GamePlayCanvasPanel : MonoBehaviour
 	{
 		if(Game_Controller.Instance.ref_soundController != null)
 	    Game_Controller.Instance.ref_soundController._BtnSound();
-		yield return new WaitForSeconds(0.1f);
+		// Real time, so the pause panel's buttons still answer while timeScale is 0.
+		yield return new WaitForSecondsRealtime(0.1f);
 	    switch (btn_name)
 	    {
 	        case "Pause":
@@ -94,10 +95,12 @@ public class GamePlayCanvasPanel : MonoBehaviour
 	        case "Home":
 			       ref_LoadingScreen.SetActive(true);
 				   show_custom_Videos();
+				   Time.timeScale = 1f;
 		    break;
 	        case "Restart":
 			     show_custom_Videos();
 				 SceneManager.LoadScene(Application.loadedLevelName);
+				 Time.timeScale = 1f;
 					break;
 				
 					

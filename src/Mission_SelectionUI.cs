@@ -34,7 +34,6 @@ public class Mission_SelectionUI : MonoBehaviour {
 
   void Awake () {
 		availableMissions = PlayerPrefs.GetInt("UnlockedMissions" , 1);
-		availableMissions = 4;
 		// Clamped so the count of open missions never exceeds the number of missions.
 		if (availableMissions > ref_total_missions.Length) {
 			availableMissions = ref_total_missions.Length;

@@ -269,10 +269,12 @@ public class Store_Inventroy : MonoBehaviour {
 		int madikitLeft = Get_Madikit() - 1;
 		if (madikitLeft > 0) {
 			PlayerPrefs.SetInt ("Madikit", madikitLeft);
+			UpdateUI ();
 			return true;
 		} else {
 			madikitLeft = 0;
 			PlayerPrefs.SetInt ("Madikit", madikitLeft);
+			UpdateUI ();
 			return false;
 		}
 	}

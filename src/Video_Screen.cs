@@ -12,21 +12,29 @@ public class Video_Screen : MonoBehaviour {
 
     /// <summary>
     /// Runs on every activation, so each opening rechecks availability and, when a video is
-    /// available, grants another 100 coins.
+    /// available, shows it; AdCallbackhandler grants the 100 coins once it has been watched to the end.
     /// </summary>
     void OnEnable()  
 	{
 		if(Video_Status())
 		{
+			HZIncentivizedAd.SetDisplayListener(delegate(string adState, string adTag) {
+				if (adState == "incentivized_result_complete")
+					AdCallbackhandler(ShowResult.Finished);
+				else if (adState == "incentivized_result_incomplete")
+					AdCallbackhandler(ShowResult.Skipped);
+			});
 			HZIncentivizedAd.Show();
-			heading_Dialouge.text = "Congrats";
-			description_Dialouge.text = "100 Coins Rewarded Succesfully!";
-			Game_Controller.Instance.ref_Store_Inventory.Set_Total_Gold(100);
 		}else
 		{
 			heading_Dialouge.text = "Failed";
 			description_Dialouge.text = "Video Is Not Available Please Try Again Later Thanks!";
 		}
+	}
+
+	void OnDisable()
+	{
+		HZIncentivizedAd.SetDisplayListener(null);
 	}
 
 	// Use this for initialization
@@ -36,7 +44,7 @@ public class Video_Screen : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Only a finished view updates the dialog and grants coins; skipped and failed results are
+    /// Only a finished view grants coins; a skipped one tells the player so, and a failed one is
     /// just logged.
     /// </summary>
     void AdCallbackhandler(ShowResult result)
@@ -51,6 +59,8 @@ public class Video_Screen : MonoBehaviour {
 
                 break;
             case ShowResult.Skipped:
+		        heading_Dialouge.text = "Failed";
+			    description_Dialouge.text = "Watch The Whole Video To Get 100 Coins!";
                 Debug.Log("Ad skipped. Son, I am dissapointed in you");
                 break;
             case ShowResult.Failed:

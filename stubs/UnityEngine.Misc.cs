@@ -8,11 +8,11 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Scaled game time, advanced by World's frames.
+	/// Game time, scaled and unscaled, advanced by World's frames.
 	/// </summary>
 	public static class Time
 	{
-		public static float time, deltaTime, timeScale = 1f;
+		public static float time, deltaTime, unscaledTime, timeScale = 1f;
 	}
 
 	/// <summary>

@@ -181,11 +181,18 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>A wait in real time, which goes on while timeScale is 0.</summary>
+	public class WaitForSecondsRealtime : WaitForSeconds
+	{
+		public WaitForSecondsRealtime(float seconds) : base(seconds) { }
+	}
+
 	public class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float resumeAt;
+		internal bool realtime;
 
 		internal void Step()
 		{
@@ -198,7 +205,8 @@ namespace UnityEngine
 				return;
 			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			resumeAt = Time.time + (wait == null ? 0f : wait.seconds);
+			realtime = wait is WaitForSecondsRealtime;
+			resumeAt = (realtime ? Time.unscaledTime : Time.time) + (wait == null ? 0f : wait.seconds);
 		}
 	}
 
@@ -225,6 +233,7 @@ namespace UnityEngine
 				LoadScene();
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.unscaledTime += frameTime;
 			List<MonoBehaviour> behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in behaviours)
 				if (b.running && !b.started)
@@ -236,7 +245,7 @@ namespace UnityEngine
 				if (b.running && b.started)
 					b.Send("Update");
 			foreach (Coroutine c in coroutines.ToList())
-				if (coroutines.Contains(c) && Time.time >= c.resumeAt)
+				if (coroutines.Contains(c) && (c.realtime ? Time.unscaledTime : Time.time) >= c.resumeAt)
 					c.Step();
 			foreach (KeyValuePair<float, Action> timer in timers.ToList())
 				if (Time.time >= timer.Key)
@@ -252,7 +261,7 @@ namespace UnityEngine
 			Destroy(objects.ToList());
 			coroutines.Clear();
 			timers.Clear();
-			Time.time = Time.deltaTime = 0f;
+			Time.time = Time.deltaTime = Time.unscaledTime = 0f;
 			Time.timeScale = 1f;
 			Application.loadedLevelName = null;
 		}

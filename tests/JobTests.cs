@@ -21,7 +21,7 @@ public abstract class SceneTest
 		World.Reset();
 		PlayerPrefs.DeleteAll();
 		Constants.isDialougeScreen = false;
-		HZIncentivizedAd.available = true;
+		HZIncentivizedAd.available = HZIncentivizedAd.watchedToTheEnd = true;
 		Scenes.Register();
 		Do("load MainMenu");
 	}
@@ -105,20 +105,23 @@ public class JobTests : SceneTest
 	[Fact]
 	public void MissionsOpenOrAreBoughtWithCoins()
 	{
-		Do("MainMenu ButtonClicked Play", "Missions ButtonClicked 2");
-		Assert.Equal(2, Game.selected_Mission);
+		Do("MainMenu ButtonClicked Play", "Missions ButtonClicked 1");
+		Assert.Equal(1, Game.selected_Mission);
 		Assert.True(Shown("MissionStart"));
-		Do("TopBar ButtonClicked Back", "Missions ButtonClicked 5");
+		Do("TopBar ButtonClicked Back", "Missions ButtonClicked 2");
 		Mission_SelectionUI missions = Game.ref_Mission_SelectionUI;
 		Assert.Equal("Not enough Coins", missions.ref_heading.text);
-		Assert.True(missions.ref_total_missions[4].ref_lockImg.activeSelf);
+		Assert.True(missions.ref_total_missions[1].ref_lockImg.activeSelf);
 		Do("Missions Disable_POPUP");
 		Assert.False(Shown("Popup"));
-		Do("Inventory Set_Total_Gold 2000", "Missions ButtonClicked 5");
+		Do("Inventory Set_Total_Gold 600", "Missions ButtonClicked 2");
 		Assert.Equal("Congratulation", missions.ref_heading.text);
-		Assert.False(missions.ref_total_missions[4].ref_lockImg.activeSelf);
-		Assert.Equal(750, Gold);
-		Assert.Equal(5, PlayerPrefs.GetInt("UnlockedMissions"));
+		Assert.False(missions.ref_total_missions[1].ref_lockImg.activeSelf);
+		Assert.Equal(100, Gold);
+		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedMissions"));
+		Do("load MainMenu", "MainMenu ButtonClicked Play");
+		missions = Game.ref_Mission_SelectionUI;
+		Assert.True(!missions.ref_total_missions[1].ref_lockImg.activeSelf && missions.ref_total_missions[2].ref_lockImg.activeSelf);
 	}
 
 	[Fact]
@@ -178,6 +181,11 @@ public class JobTests : SceneTest
 		Assert.Equal("100", Game.ref_TopBarUI.Gold_text.text);
 		Do("Video ButtonClicked BACK");
 		Assert.False(Shown("Video"));
+		HZIncentivizedAd.watchedToTheEnd = false;
+		Do("MainMenu ButtonClicked FreeCoins");
+		Assert.Equal("Failed", GameObject.Find("Video").GetComponent<Video_Screen>().heading_Dialouge.text);
+		Do("Video ButtonClicked BACK");
+		Assert.Equal(100, Gold);
 		HZIncentivizedAd.available = false;
 		Do("MainMenu ButtonClicked FreeCoins");
 		Assert.Equal("Failed", GameObject.Find("Video").GetComponent<Video_Screen>().heading_Dialouge.text);
@@ -193,19 +201,21 @@ public class JobTests : SceneTest
 		Assert.True(Shown("Level1") && !Shown("Level2"));
 		Do("GamePlayCanvas ButtonClicked Pause");
 		Assert.True(Shown("PausePanel") && Time.timeScale == 0f);
-		Do("GamePlayCanvas ResetTime", "GamePlayCanvas ButtonClicked Resume");
+		Do("GamePlayCanvas ButtonClicked Resume");
 		Assert.True(!Shown("PausePanel") && Time.timeScale == 1f);
 		Do("GamePlayCanvas GameCompleted", "wait 1.5");
 		Assert.Equal("GameComplete", Game.ref_soundController.ref_AudioSourceFX.lastOneShot.name);
 		Assert.False(Shown("CompletePanel"));
 		Do("wait 4.5", "GamePlayCanvas GameFailed");
 		Assert.True(Shown("CompletePanel") && Shown("FailPanel"));
-		Do("GamePlayCanvas ButtonClicked Home");
-		Assert.True(Shown("LoadingScreen"));
 		Do("GamePlayCanvas ButtonClicked Next", "GamePlayCanvas StartGame");
 		Assert.True(Shown("Level2") && !Shown("LoadingScreen"));
-		Do("GamePlayCanvas GameFailed", "GamePlayCanvas ButtonClicked Restart", "GamePlayCanvas StartGame");
-		Assert.True(Shown("Level2") && !Shown("FailPanel"));
+		Do("GamePlayCanvas GameFailed", "GamePlayCanvas ButtonClicked Pause", "GamePlayCanvas ButtonClicked Restart", "GamePlayCanvas StartGame");
+		Assert.True(Shown("Level2") && !Shown("FailPanel") && Time.timeScale == 1f);
+		Do("GamePlayCanvas ButtonClicked Pause", "GamePlayCanvas ButtonClicked Home");
+		Assert.True(Shown("LoadingScreen"));
+		Do("load MainMenu", "MainMenu ButtonClicked Play");
+		Assert.True(Shown("Missions"));
 	}
 
 	[Fact]
