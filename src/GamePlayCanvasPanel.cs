@@ -72,9 +72,9 @@ public class GamePlayCanvasPanel : MonoBehaviour
 	/// <param name="name">Name.</param>
 	public void ButtonClicked(string name)
 	{
-	StartCoroutine(butttonClick(name));
+	StartCoroutine(buttonClick(name));
 	}
-	IEnumerator butttonClick(string btn_name)
+	IEnumerator buttonClick(string btn_name)
 	{
 		if(Game_Controller.Instance.ref_soundController != null)
 	    Game_Controller.Instance.ref_soundController._BtnSound();

@@ -129,11 +129,11 @@ public class MainMenuUI : MonoBehaviour {
 	#region UITaps
 	public void ButtonClicked(string name)
     {
-        StartCoroutine(butttonClick(name));
+        StartCoroutine(buttonClick(name));
     }
 	#endregion
 
-    void showInterstitail()
+    void showInterstitial()
     {
         GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
     }
@@ -142,7 +142,7 @@ public class MainMenuUI : MonoBehaviour {
   /// The name must match a case label. Unknown names only play the sound. The 0.1 s wait lets the
   /// click sound start before the screen changes.
   /// </summary>
-  IEnumerator butttonClick(string name)
+  IEnumerator buttonClick(string name)
   {
 		if (name != "Exit") {
 			Singleton<Game_Controller>.Instance.ref_soundController._BtnSound ();
@@ -152,7 +152,7 @@ public class MainMenuUI : MonoBehaviour {
             {
             case "Play":
                     // The interstitial is requested before switching to screen 1.
-                    showInterstitail();
+                    showInterstitial();
 
                 ActionHandler.setUIScreen(1);
                    break;

@@ -46,7 +46,7 @@ public class Mission_SelectionUI : MonoBehaviour {
 	/// Index i is open when i &lt; availableMissions. For example, 4 opens indices 0 to 3 and shows
 	/// the lock image on the rest.
 	/// </summary>
-	void unlockedMisssions()
+	void unlockedMissions()
 	{
 		for (int i = 0; i <ref_total_missions.Length; i++) {
 			if (i<availableMissions) {
@@ -63,19 +63,19 @@ public class Mission_SelectionUI : MonoBehaviour {
 	void Start () {
 		Singleton<Game_Controller> .Instance.ref_Mission_SelectionUI = this;
 		Singleton<Game_Controller>.Instance.totalMissions=ref_total_missions.Length;
-		unlockedMisssions ();
+		unlockedMissions ();
 	}
 	#region UITaps
 	public void ButtonClicked(int missionNO)
     {
-        StartCoroutine(butttonClick(missionNO));
+        StartCoroutine(buttonClick(missionNO));
     }
 	#endregion
 
 	/// <summary>
 	/// missionNO is 1-based, so mission 1 is element 0. A number outside 1..Length throws.
 	/// </summary>
-	IEnumerator butttonClick(int mission_NO)
+	IEnumerator buttonClick(int mission_NO)
 	{
 		Singleton<Game_Controller> .Instance.ref_soundController._BtnSound ();
 		int mission_index = mission_NO - 1;

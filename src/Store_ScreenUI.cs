@@ -45,7 +45,7 @@ public class Store_ScreenUI : MonoBehaviour {
 	#region UITaps
 	public void ButtonClicked(int ItemIndex)
     {
-        StartCoroutine(butttonClick(ItemIndex));
+        StartCoroutine(buttonClick(ItemIndex));
     }
 
 	public void SubItemClicked(int Index) {
@@ -53,7 +53,7 @@ public class Store_ScreenUI : MonoBehaviour {
 	}
 
 	public void BasicButtonClicked(string name) {
-		StartCoroutine (BaiscButtonClick (name));
+		StartCoroutine (BasicButtonClick (name));
 	}
 	#endregion
 
@@ -66,7 +66,7 @@ public class Store_ScreenUI : MonoBehaviour {
 		Singleton<Game_Controller>.Instance.ref_Store_Inventory.ItemClicked(currentpannel , ChildIndex);
 	}
 
-	IEnumerator butttonClick(int ParentIndex)
+	IEnumerator buttonClick(int ParentIndex)
 	{
 		Singleton<Game_Controller> .Instance.ref_soundController._BtnSound ();
 		yield return new WaitForSeconds(0.1f);
@@ -104,7 +104,7 @@ public class Store_ScreenUI : MonoBehaviour {
 		Constants.isDialougeScreen = status;
 	}
 
-	IEnumerator BaiscButtonClick(string name) {
+	IEnumerator BasicButtonClick(string name) {
 		Singleton<Game_Controller> .Instance.ref_soundController._BtnSound ();
 		yield return new WaitForSeconds (0.1f);
 		switch (name) {

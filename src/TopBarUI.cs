@@ -49,11 +49,11 @@ public class TopBarUI : MonoBehaviour {
 		if (Constants.isDialougeScreen == true) {
 			return;
 		}
-		StartCoroutine(butttonClick(name));
+		StartCoroutine(buttonClick(name));
     }
     #endregion
 
-    IEnumerator butttonClick(string name)
+    IEnumerator buttonClick(string name)
     {
 		Singleton<Game_Controller> .Instance.ref_soundController._BtnSound ();
         yield return new WaitForSeconds(0.1f);

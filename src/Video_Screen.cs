@@ -80,9 +80,9 @@ public class Video_Screen : MonoBehaviour {
 
     public void ButtonClicked(string name)
 	{
-		StartCoroutine(butttonClick(name));
+		StartCoroutine(buttonClick(name));
 	}
-	IEnumerator butttonClick(string name)
+	IEnumerator buttonClick(string name)
 	{
 		
 		Game_Controller.Instance.ref_soundController._BtnSound();
