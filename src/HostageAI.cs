@@ -4,7 +4,7 @@ public class HostageAI : MonoBehaviour {
 
 	public float distanceTrigger;
 	public float destroyTime;
-	bool canAlert;
+	bool isAlerted;
 	public Transform ref_dest;
 
 	// Use this for initialization
@@ -14,11 +14,11 @@ public class HostageAI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Vector3.Distance (this.transform.position, Singleton<Game_Controller>.Instance.ref_gameController.player.transform.root.transform.position) < distanceTrigger && !canAlert) {
+		if (Vector3.Distance (this.transform.position, Singleton<Game_Controller>.Instance.ref_gameController.player.transform.root.transform.position) < distanceTrigger && !isAlerted) {
 			setDestination ();
 		}
 		// Reissued every frame once alerted.
-		if (canAlert) {
+		if (isAlerted) {
 			this.GetComponent<Animator> ().SetTrigger ("canRun");
 			this.GetComponent<NavMeshAgent> ().SetDestination (ref_dest.position);
 		}
@@ -29,11 +29,11 @@ public class HostageAI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs only once, because canAlert stays true; the hostage is destroyed destroyTime seconds
+	/// Runs only once, because isAlerted stays true; the hostage is destroyed destroyTime seconds
 	/// after the player first comes within range.
 	/// </summary>
 	void setDestination () {
-		canAlert = true;
+		isAlerted = true;
 		Destroy (this.gameObject, destroyTime);
 	}
 }
