@@ -45,11 +45,6 @@ public class Store_Inventroy : MonoBehaviour {
 		public string Product_Name;
 		public int Product_Price;
 		public int Product_Quantity;
-
-		public ref_IAP_Meta()
-		{
-			
-		}
 	}
 
 
@@ -148,13 +143,13 @@ public class Store_Inventroy : MonoBehaviour {
 	{
 	// Adds quantity to the count under key. Quantity is not clamped, so a negative value lowers
 	// the count.
-	PlayerPrefs.SetInt (string.Empty + key, PlayerPrefs.GetInt (string.Empty + key, 0) + quantity);
+	PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key, 0) + quantity);
 	UpdateUI ();
 	}
 
 	public bool isValidPurchase(int price)
 	{
-		return (Get_Total_Gold() >= price)?true : false;
+		return Get_Total_Gold() >= price;
 	}
 
 	void unlockWeapon(string unlockedWeaponString)
@@ -208,7 +203,7 @@ public class Store_Inventroy : MonoBehaviour {
 				Singleton<Game_Controller> .Instance.ref_Store_ScreenUI.popUP_Status(true);
 			}
 			else if (!isValidPurchase (price) && !Is_Weapons_Already_Purchased(Child_Index)) {
-				Constants.isValidPurchase = false;;
+				Constants.isValidPurchase = false;
 				Singleton<Game_Controller> .Instance.ref_Store_ScreenUI.popUP_Status(true);
 			}
 		}
@@ -217,7 +212,7 @@ public class Store_Inventroy : MonoBehaviour {
 			if (isValidPurchase (price)) {
 				Consume_Total_Gold (price);
 				Set_Inventory (_PlayerPrefesKey, quantity);
-				Constants.isValidPurchase = true;;
+				Constants.isValidPurchase = true;
 				Singleton<Game_Controller> .Instance.ref_Store_ScreenUI.popUP_Status(true);
 			}
 			else {
@@ -289,7 +284,7 @@ public class Store_Inventroy : MonoBehaviour {
 
 	public bool Is_Weapons_Already_Purchased(int c_Index)
 	{
-		return (Get_Weapon_Status(c_Index) == 0 ) ? false : true;
+		return Get_Weapon_Status(c_Index) != 0;
 	}
 
 	public int Get_Weapon_Status(int i)
