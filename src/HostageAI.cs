@@ -14,7 +14,7 @@ public class HostageAI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Vector3.Distance (this.transform.position, Singleton<Game_Controller>.Instance.ref_gameController.player.transform.root.transform.position) < distanceTrigger && !isAlerted) {
+		if (Vector3.Distance (this.transform.position, Singleton<Game_Controller>.Instance.ref_gameController.player.transform.root.position) < distanceTrigger && !isAlerted) {
 			setDestination ();
 		}
 		// Reissued every frame once alerted.
