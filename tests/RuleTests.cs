@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// The rules and branches the jobs rest on, beyond what the job tests already walk through.
+/// The rules and branches the game rests on, beyond what the feature tests already walk through.
 /// </summary>
 public class RuleTests : SceneTest
 {

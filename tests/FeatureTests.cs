@@ -42,9 +42,9 @@ public abstract class SceneTest
 }
 
 /// <summary>
-/// One test for each job.
+/// One test for each screen and AI behaviour.
 /// </summary>
-public class JobTests : SceneTest
+public class FeatureTests : SceneTest
 {
 	[Fact]
 	public void MainMenuOpensWithAdsMusicAndClosedDialogs()
